@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+// Les tests accèdent aux classes internes (OfficeScriptLauncher)
+[assembly: InternalsVisibleTo("ClearKeys.Tests")]

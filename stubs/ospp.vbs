@@ -8,18 +8,18 @@ awk -v commande="$1" '
 function bloc()
 {
     if (b == "") return
-    if (tolower(commande) == "/unpkey:" tolower(cle)) retire = 1
+    if (commande == "/unpkey:" tolower(cle)) retire = 1
     else garde = garde b sep "\n"
     b = ""; cle = ""
 }
-BEGIN { sep = "---------------------------------------" }
+BEGIN { sep = "---------------------------------------"; commande = tolower(commande) }
 NF == 0 { next }
 $0 == sep { bloc(); next }
 /^Last 5 characters of installed product key:/ { cle = $NF }
 { b = b $0 "\n" }
 END {
     bloc()
-    if (tolower(commande) == "/dstatus")
+    if (commande == "/dstatus")
     {
         print "---Processing--------------------------"
         print sep
@@ -31,5 +31,5 @@ END {
         printf "%s", garde > "keys"
         print "<Product key uninstall successful>"
     }
-    else if (tolower(commande) ~ /^\/unpkey:/) print "<Product key not found>"
+    else if (commande ~ /^\/unpkey:/) print "<Product key not found>"
 }' keys

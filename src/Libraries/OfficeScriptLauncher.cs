@@ -145,14 +145,14 @@ namespace ClearKeys.Libraries
                 return this.officeDirectory;
             }
 
-            var modoStandard = new string[]{
+            var standardDirectories = new string[]{
                 "C:/Program Files (x86)/Microsoft Office/",
                 "C:/Program Files/Microsoft Office/",
                 "D:/Program Files (x86)/Microsoft Office/",
                 "D:/Program Files/Microsoft Office/"
             };
 
-            var modoC2R = new string[] {
+            var clickToRunDirectories = new string[] {
                 "C:/Program Files (x86)/Microsoft Office/root/",
                 "C:/Program Files/Microsoft Office/root/",
                 "D:/Program Files (x86)/Microsoft Office/root/",
@@ -169,18 +169,18 @@ namespace ClearKeys.Libraries
 
             for (int v = 0; v < versions.Length; v++)
             {
-                for (int i = 0; i < modoStandard.Length; i++)
+                for (int i = 0; i < standardDirectories.Length; i++)
                 {
-                    var dir = modoStandard[i] + versions[v];
+                    var dir = standardDirectories[i] + versions[v];
                     if (File.Exists(dir + "/ospp.vbs"))
                     {
                         this.officeDirectory = dir;
                         return dir;
                     }
                 }
-                for (int i = 0; i < modoC2R.Length; i++)
+                for (int i = 0; i < clickToRunDirectories.Length; i++)
                 {
-                    var dir = modoC2R[i] + versions[v];
+                    var dir = clickToRunDirectories[i] + versions[v];
                     if (File.Exists(dir + "/ospp.vbs"))
                     {
                         this.officeDirectory = dir;

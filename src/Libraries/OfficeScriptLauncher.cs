@@ -73,20 +73,20 @@ namespace ClearKeys.Libraries
                 }
 
                 var license_description = r["license description"];
-                bool frombureau = false;
+                bool keptChannel = false;
                if (nomProduit == "office 24")
                 {
-                    frombureau = (license_description.IndexOf("kmsclient") >= 0 && license_description.IndexOf("channel") >= 0);
-                    if (!frombureau)
+                    keptChannel = (license_description.IndexOf("kmsclient") >= 0 && license_description.IndexOf("channel") >= 0);
+                    if (!keptChannel)
                     {
-                        frombureau = (license_description.IndexOf("retail(mak)") >= 0 && license_description.IndexOf("channel") >= 0);
+                        keptChannel = (license_description.IndexOf("retail(mak)") >= 0 && license_description.IndexOf("channel") >= 0);
                     }
                 } else
                 {
-                    frombureau = (license_description.IndexOf("retail") >= 0 && license_description.IndexOf("channel") >= 0);
+                    keptChannel = (license_description.IndexOf("retail") >= 0 && license_description.IndexOf("channel") >= 0);
                 }
 
-                if (frombureau && nomProduit == "office " + version)
+                if (keptChannel && nomProduit == "office " + version)
                 {
                     DelegateLogAction?.Invoke("On n'efface pas la clé du produit " + i, "");
                 }

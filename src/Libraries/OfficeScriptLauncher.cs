@@ -57,8 +57,6 @@ namespace ClearKeys.Libraries
                 }
                 var nomProduit = licenseName.Substring(0, pos).Trim();
                 
-                var license_proPlus = (licenseName.IndexOf("proplus") >= 0);
-
                 // vérifier que c'est un produit office, 
                 if (!(nomProduit.StartsWith("office")))
                 {
